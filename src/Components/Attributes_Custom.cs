@@ -41,7 +41,7 @@ namespace PlotPlus.Components
 
         private Rectangle ButtonBounds { get; set; }
 
-        protected override void Render(GH_Canvas canvas, Graphics graphics, GH_CanvasChannel channel)
+        protected override void Render(GH_Canvas canvas, System.Drawing.Graphics graphics, GH_CanvasChannel channel)
         {
             base.Render(canvas, graphics, channel);
             

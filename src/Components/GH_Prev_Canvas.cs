@@ -264,7 +264,7 @@ namespace PlotPlus.Components
             Bounds = new RectangleF(Pivot, Bounds.Size);
         }
 
-        protected override void Render(GH_Canvas canvas, Graphics graphics, GH_CanvasChannel channel)
+        protected override void Render(GH_Canvas canvas, System.Drawing.Graphics graphics, GH_CanvasChannel channel)
         {
             GH_Prev_Canvas comp = Owner;
 

@@ -470,3 +470,69 @@ public struct SequentialDual
         "#630000"
     }, "Magenta To Red");
 }
+
+/// <summary>
+/// Multi-hue palettes running from light to dark; Default is the palette a new plot starts with.
+/// </summary>
+public struct Sequential
+{
+    public static readonly Gradient Default = Ocean;
+
+    public static Gradient Ocean => new(new[]
+    {
+        "#f7fbd9",
+        "#c2e6b4",
+        "#78c6a3",
+        "#3a9ab2",
+        "#2a6aa8",
+        "#1d3f7a"
+    }, "Ocean");
+
+    public static Gradient Sunset => new(new[]
+    {
+        "#fff1b8",
+        "#fdc776",
+        "#f7934c",
+        "#e0584a",
+        "#a83255",
+        "#5c1d4f"
+    }, "Sunset");
+
+    public static Gradient Forest => new(new[]
+    {
+        "#f4f9d0",
+        "#c9e49a",
+        "#8cc66a",
+        "#4fa052",
+        "#2a7240",
+        "#124428"
+    }, "Forest");
+
+    public static Gradient Dusk => new(new[]
+    {
+        "#fde8f0",
+        "#e8b3d6",
+        "#bd82c8",
+        "#8756b6",
+        "#55388f",
+        "#2b1f5c"
+    }, "Dusk");
+}
+
+/// <summary>
+/// Single-hue palettes from a pale tint to a dark shade.
+/// </summary>
+public struct Monochromatic
+{
+    public static readonly Monochromatic Empty;
+
+    public static Gradient Blue => new(new[] { "#e6f0fa", "#9cc2e8", "#4d8fd1", "#1f5ea8", "#0d3366" }, "Blue");
+
+    public static Gradient Green => new(new[] { "#e8f5e6", "#a5d99c", "#5cb450", "#2e8028", "#124d12" }, "Green");
+
+    public static Gradient Red => new(new[] { "#fbe8e6", "#f0a59c", "#dd5a4d", "#a82a22", "#62110d" }, "Red");
+
+    public static Gradient Grey => new(new[] { "#f2f2f2", "#c4c4c4", "#8f8f8f", "#595959", "#262626" }, "Grey");
+
+    public static Gradient Purple => new(new[] { "#f1eaf8", "#c9b0e6", "#9a6fcf", "#6a3fa6", "#3b1d66" }, "Purple");
+}

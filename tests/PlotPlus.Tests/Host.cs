@@ -43,6 +43,14 @@ public class Host
     }
 
     /// <summary>
+    /// Wires one Construct DataSet per set into the same list input, as a list of data sets.
+    /// </summary>
+    public void WireSets(GH_Component to, int input, params object[][] sets)
+    {
+        foreach (var values in sets) Wire(DataSet(values), 0, to, input);
+    }
+
+    /// <summary>
     /// A chart component fed by Construct DataSet components, one per data input, solved.
     /// </summary>
     public T Chart<T>(params object[][] sets) where T : GH_Component, new()

@@ -317,7 +317,9 @@ namespace Grasshopper.Kernel
                 {
                     try
                     {
-                        SolveInstance(new ComponentDataAccess(this, i));
+                        var access = new ComponentDataAccess(this, i);
+                        SolveInstance(access);
+                        access.Flush();
                     }
                     catch (Exception e)
                     {
@@ -474,7 +476,8 @@ namespace Grasshopper.Kernel
 
     /// <summary>
     /// Item inputs give item Iteration of their flattened data (the last one repeats); list
-    /// inputs give all of it. SetData appends to branch {0}; SetDataList fills branch {Iteration}.
+    /// inputs give all of it. SetData keeps the last value set in an iteration and appends it to
+    /// branch {0}; SetDataList fills branch {Iteration}.
     /// </summary>
     internal class ComponentDataAccess : IGH_DataAccess
     {
@@ -531,11 +534,19 @@ namespace Grasshopper.Kernel
             return true;
         }
 
+        private readonly SortedDictionary<int, object> items = new SortedDictionary<int, object>();
+
         public bool SetData(int index, object data)
         {
             if (index < 0 || index >= component.Params.Output.Count) return false;
-            var output = (IGH_ParamInternal)component.Params.Output[index];
-            return output.AppendValue(data, new GH_Path(0), component);
+            items[index] = data;
+            return true;
+        }
+
+        internal void Flush()
+        {
+            foreach (var item in items)
+                ((IGH_ParamInternal)component.Params.Output[item.Key]).AppendValue(item.Value, new GH_Path(0), component);
         }
 
         public bool SetDataList(int index, System.Collections.IEnumerable data)

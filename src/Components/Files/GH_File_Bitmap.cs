@@ -60,7 +60,7 @@ namespace PlotPlus.Components.Files
                 }
                 // A trailing separator is required because GetDirectoryName below cuts off
                 // everything after the last one.
-                if (!directory.EndsWith("\\") && !directory.EndsWith("/")) directory += "\\";
+                if (!directory.EndsWith("\\") && !directory.EndsWith("/")) directory += Path.DirectorySeparatorChar;
             }
             else
             {
@@ -68,7 +68,7 @@ namespace PlotPlus.Components.Files
                 // folder, and a saved one uses its own folder.
                 if (OnPingDocument().FilePath != null)
                 {
-                    directory = Path.GetDirectoryName(OnPingDocument().FilePath) + "\\";
+                    directory = Path.GetDirectoryName(OnPingDocument().FilePath) + Path.DirectorySeparatorChar;
                 }
             }
             // Drops the trailing separator, so "C:\a\" becomes "C:\a".

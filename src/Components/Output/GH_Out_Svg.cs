@@ -61,13 +61,13 @@ namespace PlotPlus.Components.Output
                 }
                 // Adding a trailing separator keeps the last folder when GetDirectoryName strips
                 // the final path part below.
-                if (!dir.EndsWith("\\") && !dir.EndsWith("/")) dir += "\\";
+                if (!dir.EndsWith("\\") && !dir.EndsWith("/")) dir += Path.DirectorySeparatorChar;
             }
             else
             {
                 if (OnPingDocument().FilePath != null)
                 {
-                    dir = Path.GetDirectoryName(OnPingDocument().FilePath) + "\\";
+                    dir = Path.GetDirectoryName(OnPingDocument().FilePath) + Path.DirectorySeparatorChar;
                 }
             }
             // For "D:\out\" this gives "D:\out"; the trailing separator added above is what stops

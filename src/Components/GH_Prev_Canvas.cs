@@ -307,6 +307,7 @@ namespace PlotPlus.Components
                 comp.plot.ShowAxesX = comp.showAxisX;
                 comp.plot.ShowGridsY = comp.showGridY;
                 comp.plot.ShowAxesY = comp.showAxisY;
+                comp.plot.ShowLabels = comp.showLabel;
                 comp.plot.RenderToGraphics(graphics);
             }
             

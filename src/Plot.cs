@@ -366,7 +366,7 @@ namespace PlotPlus
                 Graphic grid = new Graphic(0.5, Color.LightGray);
                 axis.Grids.Add(new Shape(new Polyline(new[] { at(t, 0), at(t, 1) }).ToNurbsCurve(), grid));
                 string content = categories != null ? categories[k] : domain.ParameterAt(t).ToString("0.##");
-                Label label = new Label(content, this.FrameAt(at(t, 0) + outward * size));
+                Label label = new Label(content, this.FrameAt(at(t, 0) + outward * size * 0.5));
                 label.Font.Size = size;
                 label.Scale = axis.Scale;
                 label.Horizontal = index == 0 ? TextHorizontalAlignment.Center : TextHorizontalAlignment.Right;

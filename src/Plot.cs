@@ -152,7 +152,7 @@ namespace PlotPlus
         /// <summary>
         /// Text size of the plot: a share of the boundary's longer side.
         /// </summary>
-        public virtual double TextSize { get { return Math.Max(this.boundary.Width, this.boundary.Height) * 0.025; } }
+        public virtual double TextSize { get { return Math.Max(this.boundary.Width, this.boundary.Height) * 0.0125; } }
 
         public virtual List<DataPoint> PreviewDataPoints { get { return this.dataSets.SelectMany(o => o.Points).ToList(); } }
 

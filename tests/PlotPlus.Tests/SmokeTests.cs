@@ -1,7 +1,5 @@
 using System;
-using System.Drawing;
 using System.Linq;
-using System.Reflection;
 using Grasshopper.Kernel;
 using Xunit;
 
@@ -17,11 +15,10 @@ public class SmokeTests
                 && t.Namespace != null && t.Namespace.StartsWith("PlotPlus.Components"))
             .ToList();
         Assert.NotEmpty(types);
-        foreach (var t in types)
+        foreach (Type t in types)
         {
-            var obj = Activator.CreateInstance(t);
-            var icon = t.GetProperty("Icon", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(obj);
-            Assert.True(icon is Bitmap, t.Name + " has no icon");
+            var obj = (GH_DocumentObject)Activator.CreateInstance(t);
+            Assert.True(obj.Icon_24x24 != null, t.Name + " has no icon");
         }
     }
 }

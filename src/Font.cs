@@ -93,7 +93,5 @@ namespace PlotPlus
         public static Font Legend { get { return new Font(1.0, Position.MiddleLeft); } }
 
         public static Font Title { get { return new Font(1.0, Position.TopCenter); } }
-
-        public static Font Axis { get { return new Font(1.0, Position.MiddleCenter); } }
     }
 }

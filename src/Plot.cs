@@ -108,11 +108,9 @@ namespace PlotPlus
 
         public virtual Rectangle3d PlotAreaBoundary { get { return this.plotArea.Duplicate(); } }
 
-        public virtual List<DataSet> DataSets { get { return this.dataSets; } }
-
         public virtual ITitles Title { get { return this.title; } }
 
-        public virtual string TitleContent { get { return this.title.Content; } set { this.title.Content = value; this.RenderPlot(); } }
+        public virtual string TitleContent { get { return this.title.Content; } }
 
         public virtual Label TitleLabel { get { return new Label(this.title.TitleObject); } }
 
@@ -146,8 +144,6 @@ namespace PlotPlus
         /// Setting a gradient recolours the chart with a copy of it.
         /// </summary>
         public virtual Gradient Gradient { get { return new Gradient(this.gradient); } set { this.gradient = new Gradient(value); this.RenderPlot(); } }
-
-        public virtual bool ColorByValue { get { return this.colorByValue; } }
 
         /// <summary>
         /// Text size of the plot: a share of the boundary's longer side.

@@ -30,8 +30,6 @@ namespace GH_IO.Serialization
 
         public string Name { get; }
 
-        public int ItemCount => items.Count;
-
         public void SetBoolean(string itemName, bool itemValue) => items[itemName] = itemValue;
 
         public bool ItemExists(string itemName) => items.ContainsKey(itemName);

@@ -17,8 +17,6 @@ namespace Grasshopper.Kernel.Data
             this.indices = indices == null || indices.Length == 0 ? new[] { 0 } : (int[])indices.Clone();
         }
 
-        public int[] Indices => (int[])indices.Clone();
-
         public bool Equals(GH_Path other) => other != null && indices.SequenceEqual(other.indices);
 
         public override bool Equals(object obj) => Equals(obj as GH_Path);

@@ -142,24 +142,6 @@ namespace Rhino.Geometry
         public ControlPoint this[int index] => points[index];
     }
 
-    /// <summary>
-    /// Knot list in the host's convention: control point count + degree - 1 values, without the
-    /// two outermost knots of the textbook vector.
-    /// </summary>
-    public class NurbsCurveKnotList
-    {
-        private readonly List<double> knots;
-
-        internal NurbsCurveKnotList(List<double> knots)
-        {
-            this.knots = knots;
-        }
-
-        public int Count => knots.Count;
-
-        public double this[int index] => knots[index];
-    }
-
     /// <summary>Rational B-spline curve evaluated with de Boor's algorithm.</summary>
     public class NurbsCurve : Curve
     {
@@ -203,11 +185,7 @@ namespace Rhino.Geometry
 
         public int Degree => degree;
 
-        public int Order => degree + 1;
-
         public NurbsCurvePointList Points => new NurbsCurvePointList(controlPoints);
-
-        public NurbsCurveKnotList Knots => new NurbsCurveKnotList(knots);
 
         public override Interval Domain => new Interval(knots[degree - 1], knots[controlPoints.Count - 1]);
 

@@ -184,8 +184,6 @@ namespace Rhino.Geometry
         public double NormalizedParameterAt(double intervalParameter) =>
             T1 == T0 ? 0.0 : (intervalParameter - T0) / (T1 - T0);
 
-        public bool IncludesParameter(double t) => t >= Min && t <= Max;
-
         public override string ToString() => string.Format(CultureInfo.InvariantCulture, "{0} To {1}", T0, T1);
     }
 
@@ -319,7 +317,5 @@ namespace Rhino.Geometry
         public bool IsClosed => Count > 2 && this[0].DistanceTo(this[Count - 1]) <= 1e-12;
 
         public NurbsCurve ToNurbsCurve() => NurbsCurve.CreatePolyline(this);
-
-        public PolylineCurve ToPolylineCurve() => new PolylineCurve(this);
     }
 }

@@ -41,8 +41,6 @@ namespace Rhino.DocObjects
 
         public string FamilyName { get; }
 
-        public string QuartetName => FamilyName;
-
         public override string ToString() => FamilyName;
     }
 

@@ -368,9 +368,6 @@ namespace Grasshopper.Kernel
             public int AddGenericParameter(string name, string nickname, string description, GH_ParamAccess access) =>
                 Add(new Param_GenericObject(), name, nickname, description, access);
 
-            public int AddGeometryParameter(string name, string nickname, string description, GH_ParamAccess access) =>
-                Add(new Param_Geometry(), name, nickname, description, access);
-
             public int AddRectangleParameter(string name, string nickname, string description, GH_ParamAccess access) =>
                 Add(new Param_Rectangle(), name, nickname, description, access);
 
@@ -395,26 +392,11 @@ namespace Grasshopper.Kernel
             public int AddTextParameter(string name, string nickname, string description, GH_ParamAccess access) =>
                 Add(new Param_String(), name, nickname, description, access);
 
-            public int AddTextParameter(string name, string nickname, string description, GH_ParamAccess access, string @default) =>
-                Add(new Param_String(), name, nickname, description, access, @default);
-
             public int AddColourParameter(string name, string nickname, string description, GH_ParamAccess access) =>
                 Add(new Param_Colour(), name, nickname, description, access);
 
-            public int AddColourParameter(string name, string nickname, string description, GH_ParamAccess access, Color @default) =>
-                Add(new Param_Colour(), name, nickname, description, access, @default);
-
-            public int AddIntervalParameter(string name, string nickname, string description, GH_ParamAccess access) =>
-                Add(new Param_Interval(), name, nickname, description, access);
-
             public int AddIntervalParameter(string name, string nickname, string description, GH_ParamAccess access, Interval @default) =>
                 Add(new Param_Interval(), name, nickname, description, access, @default);
-
-            public int AddPlaneParameter(string name, string nickname, string description, GH_ParamAccess access) =>
-                Add(new Param_Plane(), name, nickname, description, access);
-
-            public int AddPlaneParameter(string name, string nickname, string description, GH_ParamAccess access, Plane @default) =>
-                Add(new Param_Plane(), name, nickname, description, access, @default);
         }
 
         public class GH_OutputParamManager
@@ -442,9 +424,6 @@ namespace Grasshopper.Kernel
             public int AddRectangleParameter(string name, string nickname, string description, GH_ParamAccess access) =>
                 Add(new Param_Rectangle(), name, nickname, description, access);
 
-            public int AddBooleanParameter(string name, string nickname, string description, GH_ParamAccess access) =>
-                Add(new Param_Boolean(), name, nickname, description, access);
-
             public int AddIntegerParameter(string name, string nickname, string description, GH_ParamAccess access) =>
                 Add(new Param_Integer(), name, nickname, description, access);
 
@@ -456,9 +435,6 @@ namespace Grasshopper.Kernel
 
             public int AddColourParameter(string name, string nickname, string description, GH_ParamAccess access) =>
                 Add(new Param_Colour(), name, nickname, description, access);
-
-            public int AddIntervalParameter(string name, string nickname, string description, GH_ParamAccess access) =>
-                Add(new Param_Interval(), name, nickname, description, access);
 
             public int AddPlaneParameter(string name, string nickname, string description, GH_ParamAccess access) =>
                 Add(new Param_Plane(), name, nickname, description, access);

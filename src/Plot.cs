@@ -5,7 +5,6 @@ using Rhino.Geometry;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Drawing.Drawing2D;
 using System.Linq;
 
 namespace PlotPlus

@@ -68,8 +68,8 @@ namespace PlotPlus
         public Gradient(List<Color> colors, string name = "Unnamed")
         {
             this.name = name;
-            // Spaces stops evenly from 0 to 1, so three colors get 0, 0.5 and 1.
-            for (int i = colors.Count, k = 0; k < i; k++) this.stops.Add(new GradientStop(colors[k], (double)(k) / (double)(i - 1)));
+            // Spaces stops evenly from 0 to 1, so three colors get 0, 0.5 and 1, and one color gets 0.
+            for (int i = colors.Count, k = 0; k < i; k++) this.stops.Add(new GradientStop(colors[k], (double)(k) / Math.Max(1, i - 1)));
         }
 
         public Gradient(List<Color> colors, List<double> parameters, string name = "Unnamed")
@@ -83,13 +83,13 @@ namespace PlotPlus
         public Gradient(Color[] colors, string name = "Unnamed")
         {
             this.name = name;
-            for (int i = colors.Count(), k = 0; k < i; k++) this.stops.Add(new GradientStop(colors[k], (double)(k) / (double)(i - 1)));
+            for (int i = colors.Count(), k = 0; k < i; k++) this.stops.Add(new GradientStop(colors[k], (double)(k) / Math.Max(1, i - 1)));
         }
 
         public Gradient(string[] hex, string name = "Unnamed")
         {
             this.name = name;
-            for (int i = hex.Count(), k = 0; k < i; k++) this.stops.Add(new GradientStop(ColorTranslator.FromHtml(hex[k]), (double)(k) / (double)(i - 1)));
+            for (int i = hex.Count(), k = 0; k < i; k++) this.stops.Add(new GradientStop(ColorTranslator.FromHtml(hex[k]), (double)(k) / Math.Max(1, i - 1)));
         }
         #endregion
 
@@ -306,7 +306,7 @@ namespace PlotPlus
             this.hasFill = graphic.hasFill;
             this.weight = graphic.weight;
             this.stroke = graphic.stroke;
-            this.pattern = graphic.pattern;
+            this.pattern = new List<double>(graphic.pattern);
             this.hasStroke = graphic.hasStroke;
         }
         public Graphic(Color color, double parameter = 1)
@@ -360,7 +360,7 @@ namespace PlotPlus
             foreach (var num in nums)
             {
                 double t;
-                if (double.TryParse(num, out t)) d.Add(t);
+                if (double.TryParse(num, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out t)) d.Add(t);
             }
             // Items that fail to parse are dropped, so "5,,5" gives [5, 5]. The field is written
             // directly, so HasStroke is not changed.

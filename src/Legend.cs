@@ -105,7 +105,7 @@ namespace PlotPlus
                 double wText = (names[i].ToRhinoText(size).BoundingBox.Diagonal.X + size * 4) / width;
 
                 // If the text cannot fit into the current row
-                if (originX + wText > 1.0)
+                if (i > 0 && originX + wText > 1.0)
                 {
                     // Wrapping starts a new row; a single name wider than the whole row still
                     // occupies its own row.

@@ -131,7 +131,7 @@ namespace PlotPlus
             f.Origin += radius * xAxis;
 
             //Create Mesh
-            Shape s = new Shape(frame.CreateSquareMesh(radius * 0.75, color, 24), new Graphic(color, 1.00));
+            Shape s = new Shape(f.CreateSquareMesh(radius * 0.75, color, 24), new Graphic(color, 1.00));
             s.Curve = s.mesh.GetNakedEdges()[0].ToNurbsCurve();
             s.Label.Font = Fonts.Legend;
             s.Label.Content = content;

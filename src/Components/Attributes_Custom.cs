@@ -80,6 +80,7 @@ namespace PlotPlus.Components
             // visible around the gradient.
             graphics.FillRectangle(brush, new Rectangle(capsule.Box.X + 2, capsule.Box.Y + 2, capsule.Box.Width - 4, capsule.Box.Height - 4));
 
+            brush.Dispose();
             capsule.Dispose();
         }
     }

@@ -230,8 +230,8 @@ namespace PlotPlus.Components
                         obj_ids.Add(guid);
                     }
                 }
-                //Bake Axis Labels
-                foreach (PreviewText label in prev_axisLabels)
+                //Bake Axis and Legend Labels
+                foreach (PreviewText label in prev_axisLabels.Concat(prev_legendLabels))
                 {
                     if (att == null) att = doc.CreateDefaultAttributes();
 

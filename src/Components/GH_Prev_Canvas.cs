@@ -127,13 +127,13 @@ namespace PlotPlus.Components
 
         protected override void OnVolatileDataCollected()
         {
-            // Only the first item of the first branch is used. If it is null or is not a Plot,
+            // Only the first item of the first branch is used. If it is missing, null or not a Plot,
             // nothing is drawn.
             plot = null; 
             
             if (!m_data.IsEmpty)
             {
-                if (m_data.get_DataList(0)[0] != null)
+                if (m_data.get_DataList(0).Count > 0 && m_data.get_DataList(0)[0] != null)
                 {
                     if (m_data.get_DataList(0)[0].Value is Plot)
                     {
@@ -293,7 +293,7 @@ namespace PlotPlus.Components
                     Bounds.Height - pad
                 );
             // FILL
-            graphics.FillRectangle(new SolidBrush(Color.FromArgb(100, 255,255,255)), plotBG);
+            using (var brush = new SolidBrush(Color.FromArgb(100, 255,255,255))) graphics.FillRectangle(brush, plotBG);
 
             if (comp.plot != null)
             {
@@ -311,7 +311,7 @@ namespace PlotPlus.Components
                 comp.plot.RenderToGraphics(graphics);
             }
             
-            graphics.DrawRectangle(new Pen(Color.Black), plotBG.X, plotBG.Y, plotBG.Width, plotBG.Height);
+            using (var pen = new Pen(Color.Black)) graphics.DrawRectangle(pen, plotBG.X, plotBG.Y, plotBG.Width, plotBG.Height);
         }
     }
 }

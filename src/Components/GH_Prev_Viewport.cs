@@ -43,6 +43,7 @@ namespace PlotPlus.Components
             // The clipping box starts empty and grows with each plot boundary, so the preview is
             // not culled.
             _displayBox = new BoundingBox();
+            foreach (Bitmap image in prev_image) image.Dispose();
             prev_image = new List<Bitmap>();
             prev_X = new List<int>();
             prev_Y = new List<int>();

@@ -71,6 +71,15 @@ public class DecoratorTests
     }
 
     [Fact]
+    public void SquareMarkerSitsWhereTheDotMarkerDoes()
+    {
+        var square = Shape.CreateSquareShape("a", Plane.WorldXY, Color.Red, 2);
+        var dot = Shape.CreateDotShape("a", Plane.WorldXY, Color.Red, 2);
+        Assert.Equal(dot.Mesh.GetBoundingBox(true).Center, square.Mesh.GetBoundingBox(true).Center);
+        Assert.Equal(dot.Label.Frame.Origin, square.Label.Frame.Origin);
+    }
+
+    [Fact]
     public void LabelsShowAsDotsOrTextWithTheGivenSize()
     {
         var (host, _, dots) = Decorate<GH_Deco_Labels_Dot>();
@@ -110,6 +119,10 @@ public class DecoratorTests
         Host.Set(construct, 1);
         host.Solve();
         Assert.Equal(new[] { 0.0, 0.5, 1.0 }, Host.Out<Gradient>(construct).Single().Parameters);
+
+        Host.Set(construct, 0, Color.Red);
+        host.Solve();
+        Assert.Equal(Color.Red.ToArgb(), Host.Out<Gradient>(construct).Single().Evaluate(0.5).ToArgb());
     }
 
     [Theory]

@@ -5,6 +5,7 @@ using GH_IO.Serialization;
 using Grasshopper.GUI.Canvas;
 using Grasshopper.Kernel;
 using PlotPlus.Components;
+using PlotPlus.Components.Decorators;
 using Rhino;
 using Rhino.Display;
 using Rhino.Geometry;
@@ -78,6 +79,13 @@ public class PreviewTests
         Assert.Equal(Values.Length, objects.Count(o => o.Geometry is TextDot));
         Assert.Equal(plot.AxisLabels.Count + 1, objects.Count(o => o.Geometry is TextEntity));
         Assert.Equal(plot.AxisShapes.Count + Values.Length, objects.Count(o => o.Geometry is Curve));
+
+        var legend = host.Add<GH_Deco_Legend>();
+        Host.Wire(dots, 0, legend, 0);
+        host.Solve();
+        RhinoDoc.ActiveDoc = new RhinoDoc();
+        legend.BakeGeometry(RhinoDoc.ActiveDoc, null, ids);
+        Assert.Contains("Data Set 0", RhinoDoc.ActiveDoc.Objects.Select(o => o.Geometry).OfType<TextEntity>().Select(t => t.PlainText));
     }
 
     [Fact]

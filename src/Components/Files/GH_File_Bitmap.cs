@@ -72,7 +72,7 @@ namespace PlotPlus.Components.Files
                 }
             }
             // Drops the trailing separator, so "C:\a\" becomes "C:\a".
-            directory = Path.GetDirectoryName( directory);
+            directory = Path.GetDirectoryName( directory) ?? directory;
 
             string fileName = plot.TitleContent;
             DA.GetData(3, ref fileName);

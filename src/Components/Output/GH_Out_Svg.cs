@@ -72,7 +72,7 @@ namespace PlotPlus.Components.Output
             }
             // For "D:\out\" this gives "D:\out"; the trailing separator added above is what stops
             // it dropping "out".
-            dir = Path.GetDirectoryName(dir);
+            dir = Path.GetDirectoryName(dir) ?? dir;
 
             // The plot title is the file name unless a File Name input is given; any extension is
             // removed and ".svg" is added.

@@ -197,7 +197,7 @@ namespace PlotPlus
             Color color = this.Evaluate(t);
             // The given alpha replaces the blended alpha and must be from 0 to 255, or FromArgb
             // throws.
-            return Color.FromArgb(alpha, (int)color.R, (int)color.G, (int)color.B);
+            return Color.FromArgb(alpha, color.R, color.G, color.B);
         }
 
         Color InterpolateColorScurve(Color color1, Color color2, double t)

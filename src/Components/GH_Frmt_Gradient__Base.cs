@@ -73,7 +73,7 @@ namespace PlotPlus.Components
             {
                 // The instance argument is ignored for static properties, so passing this has no
                 // effect on the value read.
-                var val = (Gradient)((System.Reflection.PropertyInfo)member).GetValue(this);
+                var val = (Gradient)member.GetValue(this);
                 list.Add(val);
             }
             // Sorting by name gives each gradient a stable position in the list no matter what

@@ -104,7 +104,7 @@ namespace PlotPlus.Components
                             {
                                 // Null items are kept as null entries so positions within a branch
                                 // still line up.
-                                base.m_data.Append((GH_ObjectWrapper)null, p);
+                                base.m_data.Append(null, p);
                             }
                             else
                             {
@@ -114,7 +114,7 @@ namespace PlotPlus.Components
                                 if (objectWrapper is null)
                                     AddRuntimeMessage(
                                   GH_RuntimeMessageLevel.Warning,
-                                  string.Format("Data conversion failed from {0} to {1}", (object)t.TypeName, (object)base.TypeName));
+                                  string.Format("Data conversion failed from {0} to {1}", t.TypeName, base.TypeName));
                                 else
                                     base.m_data.Append(objectWrapper, p);
                             }

@@ -104,7 +104,6 @@ namespace PlotPlus.Components
             Rectangle3d plotBoundary = new Rectangle3d();
             if (!DA.GetData(1, ref plotBoundary)) return;
 
-            plot = new Plot(plot);
             plot.Boundary = plotBoundary;
 
             string prevView = string.Empty;

@@ -447,10 +447,10 @@ namespace PlotPlus.Components
             DA.GetData(1, ref r);
 
             // This local default matches the registered default of 0.25.
-            double r2 = 0.25;
-            DA.GetData(2, ref r2);
+            double inner = 0.25;
+            DA.GetData(2, ref inner);
 
-            Plot result = Plot.CreateRadialBarChart(values, r, r2);
+            Plot result = Plot.CreateRadialBarChart(values, r, inner);
 
             DA.SetData(0, result);
 
@@ -501,8 +501,8 @@ namespace PlotPlus.Components
             Rectangle3d r = new Rectangle3d(Plane.WorldXY, new Interval(-100, 100), new Interval(-50, 50));
             DA.GetData(1, ref r);
 
-            double r2 = 0.25;
-            DA.GetData(2, ref r2);
+            double inner = 0.25;
+            DA.GetData(2, ref inner);
 
             int type = 0;
             DA.GetData(3, ref type);
@@ -510,7 +510,7 @@ namespace PlotPlus.Components
             Plot result = null;
 
             // Only type 1 selects scaled. Every other integer, including 2, gives stacked.
-            result = Plot.CreateRadialBarStackChart(valuesDup, r, r2, type == 1);
+            result = Plot.CreateRadialBarStackChart(valuesDup, r, inner, type == 1);
 
             DA.SetData(0, result);
 
@@ -557,13 +557,13 @@ namespace PlotPlus.Components
             DA.GetData(1, ref r);
 
             // When the Divisions input is unconnected, its registered default of 5 is read here.
-            int d1 = 5;
-            DA.GetData(2, ref d1);
+            int divisions = 5;
+            DA.GetData(2, ref divisions);
 
-            double r2 = 0.25;
-            DA.GetData(3, ref r2);
+            double inner = 0.25;
+            DA.GetData(3, ref inner);
 
-            Plot result = Plot.CreateRadialHistogramChart(values, r, d1, r2);
+            Plot result = Plot.CreateRadialHistogramChart(values, r, divisions, inner);
 
             DA.SetData(0, result);
 
@@ -621,10 +621,10 @@ namespace PlotPlus.Components
             DA.GetData(2, ref r);
 
 
-            double rd = 0.05;
-            DA.GetData(3, ref rd);
+            double scale = 0.05;
+            DA.GetData(3, ref scale);
 
-            Plot result = Plot.CreateScatterChart(values, values2, r, rd);
+            Plot result = Plot.CreateScatterChart(values, values2, r, scale);
 
             DA.SetData(0, result);
 
@@ -670,10 +670,10 @@ namespace PlotPlus.Components
 
             // 0.5 is used only if GetData yields nothing. An unconnected optional input still
             // supplies its registered default of 0.05.
-            double r2 = 0.5;
-            DA.GetData(2, ref r2);
+            double inner = 0.5;
+            DA.GetData(2, ref inner);
 
-            Plot result = Plot.CreatePolarChart(values, r, r2);
+            Plot result = Plot.CreatePolarChart(values, r, inner);
 
             DA.SetData(0, result);
 

@@ -56,11 +56,11 @@ namespace PlotPlus.Components
             double radius = 0.05;
             DA.GetData(2, ref radius);
             //Get Type
-            int Type = 0;
-            DA.GetData(3, ref Type);
+            int type = 0;
+            DA.GetData(3, ref type);
 
             // Any type other than 1 falls back to the stacked layout.
-            Plot plot = Plot.CreatePolarStackChart(_datasets, boundary, radius, Type == 1);
+            Plot plot = Plot.CreatePolarStackChart(_datasets, boundary, radius, type == 1);
             DA.SetData(0, plot);
             // Fills the preview lists that BeforeSolveInstance cleared, so the viewport shows this
             // solution's chart.
